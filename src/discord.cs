@@ -11,7 +11,7 @@ namespace XSLauncher
         /// Captured once when the class is first used, so every presence update shows the same
         /// session start time rather than restarting the elapsed clock.
         /// </summary>
-        private static DiscordRPC.Timestamps sprmawdupie = DiscordRPC.Timestamps.Now;
+        private static DiscordRPC.Timestamps sessionStart = DiscordRPC.Timestamps.Now;
         public static void initializediscord(string stejt)
         {
             try
@@ -36,7 +36,7 @@ namespace XSLauncher
                 {
                     Details = "XSLauncher | " + Form1.version,
                     State = stejt,
-                    Timestamps = sprmawdupie,
+                    Timestamps = sessionStart,
                     Assets = new Assets()
                     {
                         LargeImageKey = "http://project-home.example/images/logo.png"
@@ -69,7 +69,7 @@ namespace XSLauncher
             {
                 Details = "XSLauncher | " + Form1.version,
                 State = stejt,
-                Timestamps = sprmawdupie,
+                Timestamps = sessionStart,
                 Assets = new Assets()
                 {
                     LargeImageKey = "http://project-home.example/images/logo.png"
