@@ -12,7 +12,7 @@ namespace XSLauncher
         /// session start time rather than restarting the elapsed clock.
         /// </summary>
         private static DiscordRPC.Timestamps sessionStart = DiscordRPC.Timestamps.Now;
-        public static void initializediscord(string stejt)
+        public static void initializediscord(string state)
         {
             try
             {
@@ -35,7 +35,7 @@ namespace XSLauncher
                 client.SetPresence(new RichPresence()
                 {
                     Details = "XSLauncher | " + Form1.version,
-                    State = stejt,
+                    State = state,
                     Timestamps = sessionStart,
                     Assets = new Assets()
                     {
@@ -61,14 +61,14 @@ namespace XSLauncher
         /// Requires initializediscord to have run first, since client is null until then; unlike
         /// start-up, nothing here catches errors.
         /// </summary>
-        public static void SetPresence(string stejt)
+        public static void SetPresence(string state)
         {
             // Rebuilds the whole presence with only State changed, so details, logo and buttons
             // must match initializediscord.
             client.SetPresence(new RichPresence()
             {
                 Details = "XSLauncher | " + Form1.version,
-                State = stejt,
+                State = state,
                 Timestamps = sessionStart,
                 Assets = new Assets()
                 {
